@@ -101,7 +101,7 @@ namespace Agilent.B1500.DialogboxInterface.ServiceInterface.Tests {
 		public void RunsMessageboxThroughProviderAndReleasesItOnce() {
 			Assert.Throws<ArgumentNullException>(() => new TestMessagebox(null));
 			TestProvider provider = new TestProvider();
-			ObjRef published = RemotingServices.Marshal(provider);
+			RemotingServices.Marshal(provider);
 			try {
 				TestMessagebox box = new TestMessagebox(provider);
 				Assert.Same(box, provider.Registered);
