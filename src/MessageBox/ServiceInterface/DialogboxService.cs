@@ -411,7 +411,7 @@ namespace Agilent.B1500.DialogboxInterface.ServiceInterface {
 					buttons[i] = (button != null) ? button : new ButtonAction();
 				}
 				this.buttons = buttons;
-				} else {
+			} else {
 				throw new NoButtonConfigurationException();
 			}
 		}
